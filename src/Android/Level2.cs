@@ -1,0 +1,133 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Net;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Input.Touch;
+
+namespace BalloonAndApple
+{
+    class Level2:Level
+    {
+        static Level2()
+        {
+            m_instructionShow = true;
+        }
+
+        public override void Initialize(ContentManager content, float scaleX, float scaleY, int levelNum)
+        {
+            base.Initialize(content, scaleX, scaleY, levelNum);       
+            Balloons.Add(new Balloon(new ObjectParams{PositionX=(int)(389*m_scalingFactX), PositionY= (int)(571*m_scalingFactY+Gap),Images = m_ballArr4,
+                    IsObjectActive = true,ObjectId = 1,Speed = 3.0f,GameColor = new Color(153, 226, 9),IsHit = false }));
+
+            Fruits.Add(new Fruit(new ObjectParams { PositionX = (int)(400 * m_scalingFactX), PositionY = (int)(635 * m_scalingFactY + Gap),
+                Image = new string[] { "Fruits/redap" }, ObjectName = "Red",IsObjectActive = true,ObjectId = 1,Speed = 3.0f,ObjectFall = false,IsHit = false }));
+            
+            Balloons.Add(new Balloon(new ObjectParams { PositionX = (int)(539 * m_scalingFactX), PositionY = (int)(494 * m_scalingFactY+Gap), Images = m_ballArr6,
+                IsObjectActive = true, ObjectId = 2, Speed = 4.0f, GameColor = new Color(121, 13, 228),  IsHit=false}));
+
+            Fruits.Add(new Fruit(new ObjectParams { PositionX = (int)(550 * m_scalingFactX), PositionY = (int)(558 * m_scalingFactY+Gap),
+                Image = new string[] { "Fruits/green" }, ObjectName = "Green", IsObjectActive = true, ObjectId = 2, Speed = 4.0f, ObjectFall = false, IsHit = false }));
+
+            Balloons.Add(new Balloon(new ObjectParams { PositionX = (int)(689 * m_scalingFactX), PositionY = (int)(431 * m_scalingFactY + Gap), Images = m_ballArr2,
+                IsObjectActive = true, ObjectId = 3, Speed = 5.0f, GameColor = new Color(231, 11, 11),IsHit = false }));
+
+            Fruits.Add(new Fruit(new ObjectParams { PositionX = (int)(700 * m_scalingFactX), PositionY = (int)(495 * m_scalingFactY + Gap),
+                Image = new string[] { "Fruits/redap"}, ObjectName = "Red", IsObjectActive = true, ObjectId = 3, Speed = 5.0f, ObjectFall = false, IsHit = false }));
+
+            Balloons.Add(new Balloon(new ObjectParams { PositionX = (int)(779 * m_scalingFactX), PositionY = (int)(454 * m_scalingFactY + Gap), Images = m_ballArr3,
+                IsObjectActive = true, ObjectId = 4, Speed = 2.0f, GameColor = new Color(235, 88, 15), IsHit = false}));
+
+            Fruits.Add(new Fruit(new ObjectParams { PositionX = (int)(790 * m_scalingFactX), PositionY = (int)(518 * m_scalingFactY + Gap),
+                Image = new string[] { "Fruits/green" }, ObjectName = "Green", IsObjectActive = true, ObjectId = 4, Speed = 2.0f, ObjectFall = false, IsHit=false }));
+
+            Balloons.Add(new Balloon(new ObjectParams { PositionX = (int)(939 * m_scalingFactX), PositionY = (int)(604 * m_scalingFactY + Gap),Images = m_ballArr1,
+                IsObjectActive = true, ObjectId = 5, Speed = 5.0f, GameColor = new Color(232, 12, 72), IsHit = false }));
+
+            Fruits.Add(new Fruit(new ObjectParams { PositionX = (int)(950 * m_scalingFactX), PositionY = (int)(668 * m_scalingFactY + Gap),
+                Image = new string[] { "Fruits/redap" }, ObjectName = "Red", IsObjectActive = true, ObjectId = 5, Speed = 5.0f, ObjectFall = false, IsHit = false }));
+            
+            foreach (var fruit in Fruits)
+            {
+                fruit.Gap = Gap;
+                fruit.Initialize(Content, m_width, m_height);
+            }
+
+            foreach (var ball in Balloons)
+            {
+                ball.Gap = Gap;
+                ball.Initialize(Content, m_width, m_height);
+            }
+
+            m_challengeTargets = 15;
+
+            m_challenges = Content.Load<Texture2D>("Challenges/l2");
+
+            m_redApple = Content.Load<Texture2D>("Buttons/ra");
+
+            m_redRect = new Rectangle((int)(9 * m_scalingFactX), (int)(60 * m_scalingFactY),
+                (int)(m_redApple.Width * m_scalingFactX), (int)(m_redApple.Height*m_scalingFactY));
+
+            m_levelsInstructionPage = Content.Load<Texture2D>("Ins/ins2");
+
+            m_levelsInstructionPageRect = new Rectangle((int)(200 * m_scalingFactX), (int)(15 * m_scalingFactY + Gap),
+                (int)(m_levelsInstructionPage.Width * m_scalingFactX), (int)(m_levelsInstructionPage.Height * m_scalingFactY));
+
+            if (m_instructionShow == false)
+            {
+                m_blevelIns = false;
+
+                m_dragStart = true;
+
+                m_instructionShow = false;
+
+                m_pauseBgDraw = false;
+            }
+        }
+
+        public override void Draw(SpriteBatch spriteBatch)
+        {
+            base.Draw(spriteBatch);
+
+            spriteBatch.Draw(m_redApple, new Rectangle((int)(500 * m_scalingFactX), (int)(8 * m_scalingFactY + Gap),
+                (int)(m_redApple.Width * m_scalingFactX), (int)(m_redApple.Height*m_scalingFactY)), Color.White);
+
+            m_normalScore = m_redAppCnt.ToString();
+
+            if (m_normalScore != null)
+            {
+                ScoreDraw(spriteBatch, m_normalScore, 566, 28);
+            }
+
+            if (m_redAppCnt >= m_challengeTargets && !LevelSuccess)
+            {
+                LevelSuccess = true;
+            }
+        }
+
+        public override void ArrowIncDecide()
+        {
+            if (ObjectName == "Red")
+            {
+                m_scoreAftrHit = "+1";
+
+                m_redAppCnt++;
+
+                if (m_numOfArrows < 5)
+                {
+                    m_numOfArrows++;
+                }
+            }
+            else
+            {
+                m_scoreAftrHit = "";
+
+                if (m_numOfArrows > 0)
+                {
+                    m_numOfArrows--;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
+
+namespace BalloonAndApple
+{
+    class Level14 : Level
+    {
+          static Level14()
+        {
+            m_instructionShow = true;
+        }
+
+       public override void Initialize(ContentManager content, float scaleX, float scaleY,int levelNum)
+       {
+           base.Initialize(content, scaleX, scaleY,levelNum); 
+            Balloons.Add(new Balloon(new ObjectParams
+                {
+                    PositionX = (int)(389 * m_scalingFactX),
+                    PositionY = (int)(571 * m_scalingFactY + Gap),
+                    Images = m_ballArr4,
+                    IsObjectActive = true,
+                    ObjectId = 1,
+                    Speed = 3,
+                    GameColor = new Color(12,139,224),
+                    IsHit = false
+                }));
+
+            Fruits.Add(new Fruit(new ObjectParams
+                {
+                    PositionX = (int)(400 * m_scalingFactX),
+                    PositionY = (int)(635 * m_scalingFactY + Gap),
+                    Image = new string[1] { "Fruits/redap" },
+                    ObjectName = "Red",
+                    IsObjectActive = true,
+                    ObjectId = 1,
+                    Speed = 3,
+                    ObjectFall = false,
+                    IsHit = false
+                }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(539 * m_scalingFactX),
+                PositionY = (int)(494 * m_scalingFactY + Gap),
+                Images = m_ballArr6,
+                IsObjectActive = true,
+                ObjectId = 2,
+                Speed = 4,
+                GameColor = new Color(121, 13, 228),
+                IsHit = false
+            }));
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(550 * m_scalingFactX),
+                PositionY = (int)(558 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/redap" },
+                ObjectName = "Red",
+                IsObjectActive = true,
+                ObjectId = 2,
+                Speed = 4,
+                ObjectFall = false,
+                IsHit = false
+            }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(689 * m_scalingFactX),
+                PositionY = (int)(431 * m_scalingFactY + Gap),
+                Images = m_ballArr2,
+                IsObjectActive = true,
+                ObjectId = 3,
+                Speed = 5,
+                GameColor = new Color(231, 11, 11),
+                IsHit = false
+            }));
+
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(700 * m_scalingFactX),
+                PositionY = (int)(495 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/green" },
+                ObjectName = "Green",
+                IsObjectActive = true,
+                ObjectId = 3,
+                Speed = 5,
+                ObjectFall = false,
+                IsHit = false
+            }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(779 * m_scalingFactX),
+                PositionY = (int)(454 * m_scalingFactY + Gap),
+                Images = m_ballArr3,
+                IsObjectActive = true,
+                ObjectId = 4,
+                Speed = 2,
+                GameColor = new Color(235, 88, 15),
+                IsHit = false
+            }));
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(790 * m_scalingFactX),
+                PositionY = (int)(518 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/redap" },
+                ObjectName = "Red",
+                IsObjectActive = true,
+                ObjectId = 4,
+                Speed = 2,
+                ObjectFall = false,
+                IsHit = false
+            }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(939 * m_scalingFactX),
+                PositionY = (int)(604 * m_scalingFactY + Gap),
+                Images = m_ballArr1,
+                IsObjectActive = true,
+                ObjectId = 5,
+                Speed = 5,
+                GameColor = new Color(232, 12, 72),
+                IsHit = false
+            }));
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(950 * m_scalingFactX),
+                PositionY = (int)(668 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/green" },
+                ObjectName = "Green",
+                IsObjectActive = true,
+                ObjectId = 5,
+                Speed = 5,
+                ObjectFall = false,
+                IsHit = false
+            }));
+            foreach (Fruit np in Fruits)
+            {
+                np.Gap = Gap;
+                np.Initialize(Content, m_width, (float)m_height);
+            }
+            foreach (Balloon np in Balloons)
+            {
+                np.Gap = Gap;
+                np.Initialize(Content, m_width, (float)m_height);
+            }
+
+            m_challengeTargets = 5000;
+            m_challenges = Content.Load<Texture2D>("Challenges/l14");
+
+            m_apples = Content.Load<Texture2D>("Buttons/gra");
+            m_scoreText = Content.Load<Texture2D>("score");
+            m_scoreLevel = true;
+
+            m_levelsInstructionPage = Content.Load<Texture2D>("Ins/h4");
+            m_levelsInstructionPageRect = new Rectangle((int)(200 * m_scalingFactX), (int)(15 * m_scalingFactY + Gap), (int)(m_levelsInstructionPage.Width * m_scalingFactX), (int)(m_levelsInstructionPage.Height * m_scalingFactY));
+            if (!m_instructionShow)
+            {
+                m_blevelIns = false;
+                m_dragStart = true;
+                m_instructionShow = false;
+                m_pauseBgDraw = false;
+            }
+        }
+
+        public override void Draw(SpriteBatch spriteBatch)
+        {
+            base.Draw(spriteBatch);
+            spriteBatch.Draw(m_apples, new Rectangle((int)(490 * m_scalingFactX), (int)(8 * m_scalingFactY + Gap), (int)(m_apples.Width * m_scalingFactX), (int)(m_apples.Height * m_scalingFactY)), Color.White);
+            spriteBatch.Draw(m_scoreText, new Rectangle((int)(15 * m_scalingFactX), (int)(60 * m_scalingFactY + Gap), (int)(m_scoreText.Width * m_scalingFactX), (int)(m_scoreText.Height * m_scalingFactY)), Color.White);
+
+            m_normalScore = m_redAppCnt.ToString();
+            if (m_normalScore != null)
+            {
+                ScoreDraw(spriteBatch, m_normalScore, 600, 28);
+            }
+            m_bestScore = m_greenAppCnt.ToString();
+            if (m_bestScore != null)
+            {
+                ScoreDraw(spriteBatch, m_bestScore, 510, 28);
+            }
+
+            af = Score.ToString();
+            if (af != null)
+            {
+                ScoreDraw(spriteBatch, af, 90, 74);
+            }
+
+            if (Score >= m_challengeTargets && !LevelSuccess)
+            {
+                LevelSuccess = true;
+            }
+        }
+
+        public override void ArrowIncDecide()
+        {
+          
+            if(ObjectName == "Red")
+            {
+                if (m_numOfArrows < 5)
+                {
+                    m_numOfArrows++;
+                }
+
+                Score += 50;
+                m_redAppCnt++;
+                m_scoreAftrHit = "+20";
+            }
+
+            else
+            {
+                m_scoreAftrHit = "";
+                if (m_numOfArrows > 0)
+                {
+                    m_numOfArrows--;
+                }
+            }
+           
+        }
+    }
+}

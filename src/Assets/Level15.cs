@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
+
+namespace BalloonAndApple
+{
+    class Level15 : Level
+    {
+
+        static Level15()
+        {
+            m_instructionShow = true;
+        }
+
+        public override void Initialize(ContentManager content, float scaleX, float scaleY,int levelNum)
+        {
+         
+            base.Initialize(content, scaleX, scaleY, levelNum);   
+            Balloons.Add(new Balloon(new ObjectParams
+                {
+                    PositionX = (int)(389 * m_scalingFactX),
+                    PositionY = (int)(571 * m_scalingFactY + Gap),
+                    Images = m_ballArr3,
+                    IsObjectActive = true,
+                    ObjectId = 1,
+                    Speed = 3,
+                    GameColor =  new Color(235,88,15),
+                    IsHit = false
+                }));
+            Fruits.Add(new Fruit(new ObjectParams
+                {
+                    PositionX = (int)(400 * m_scalingFactX),
+                    PositionY = (int)(635 * m_scalingFactY + Gap),
+                    Image = new string[1] { "Fruits/redap" },
+                    ObjectName = "Red",
+                    IsObjectActive = true,
+                    ObjectId = 1,
+                    Speed = 3,
+                    ObjectFall = false,
+                    IsHit = false
+                }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(539 * m_scalingFactX),
+                PositionY = (int)(494 * m_scalingFactY + Gap),
+                Images = m_ballArr2,
+                IsObjectActive = true,
+                ObjectId = 2,
+                Speed = 4,
+                GameColor = new Color(231,11,11),
+                IsHit = false
+            }));
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(550 * m_scalingFactX),
+                PositionY = (int)(558 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/redap" },
+                ObjectName = "Red",
+                IsObjectActive = true,
+                ObjectId = 2,
+                Speed = 4,
+                ObjectFall = false,
+                IsHit = false
+            }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(689 * m_scalingFactX),
+                PositionY = (int)(431 * m_scalingFactY + Gap),
+                Images = m_ballArr1,
+                IsObjectActive = true,
+                ObjectId = 3,
+                Speed = 5,
+                GameColor = new Color(232,12,72),
+                IsHit = false
+            }));
+
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(700 * m_scalingFactX),
+                PositionY = (int)(495 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/green" },
+                ObjectName = "Green",
+                IsObjectActive = true,
+                ObjectId = 3,
+                Speed = 5,
+                ObjectFall = false,
+                IsHit = false
+            }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(779 * m_scalingFactX),
+                PositionY = (int)(454 * m_scalingFactY + Gap),
+                Images = m_ballArr4,
+                IsObjectActive = true,
+                ObjectId = 4,
+                Speed = 2,
+                GameColor = new Color(153,226,9),
+                IsHit = false
+            }));
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(790 * m_scalingFactX),
+                PositionY = (int)(518 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/redap" },
+                ObjectName = "Red",
+                IsObjectActive = true,
+                ObjectId = 4,
+                Speed = 2,
+                ObjectFall = false,
+                IsHit = false
+            }));
+
+            Balloons.Add(new Balloon(new ObjectParams
+            {
+                PositionX = (int)(939 * m_scalingFactX),
+                PositionY = (int)(604 * m_scalingFactY + Gap),
+                Images = m_ballArr5,
+                IsObjectActive = true,
+                ObjectId = 5,
+                Speed = 5,
+                GameColor = new Color(12,139,224),
+                IsHit = false
+            }));
+            Fruits.Add(new Fruit(new ObjectParams
+            {
+                PositionX = (int)(950 * m_scalingFactX),
+                PositionY = (int)(668 * m_scalingFactY + Gap),
+                Image = new string[1] { "Fruits/green" },
+                ObjectName = "Green",
+                IsObjectActive = true,
+                ObjectId = 5,
+                Speed = 5,
+                ObjectFall = false,
+                IsHit = false
+            }));
+            foreach (Fruit np in Fruits)
+            {
+                np.Gap = Gap;
+                np.Initialize(Content, m_width, (float)m_height);
+            }
+            foreach (Balloon np in Balloons)
+            {
+                np.Gap = Gap;
+                np.Initialize(Content, m_width, (float)m_height);
+            }
+
+            m_challengeTargets = 50;
+            m_challenges = Content.Load<Texture2D>("Challenges/l15");
+            m_timeRemaing = TimeSpan.FromSeconds(240);
+            m_apples = Content.Load<Texture2D>("Buttons/gra");
+            m_timerTextList = new List<Texture2D>();
+            m_timerTextList.Add(Content.Load<Texture2D>("Buttons/timer"));
+            m_timerTextList.Add(Content.Load<Texture2D>("Buttons/timer1"));
+
+            m_levelsInstructionPage = Content.Load<Texture2D>("Ins/h5");
+            m_levelsInstructionPageRect = new Rectangle((int)(200 * m_scalingFactX), (int)(15 * m_scalingFactY + Gap), (int)(m_levelsInstructionPage.Width * m_scalingFactX), (int)(m_levelsInstructionPage.Height * m_scalingFactY));
+            if (!m_instructionShow)
+            {
+                m_blevelIns = false;
+                m_dragStart = true;
+                m_instructionShow = false;
+                m_pauseBgDraw = false;
+            }
+        }
+
+        public override void Draw(SpriteBatch spriteBatch)
+        {
+            if (m_timerShow)
+            {
+                m_timeRemaing -= gameTime.ElapsedGameTime;
+            }
+            base.Draw(spriteBatch);
+            m_normalScore = m_redAppCnt.ToString();
+            m_bestScore = m_greenAppCnt.ToString();
+            string timerSec = m_timeRemaing.Minutes.ToString("00") + ":" +  m_timeRemaing.Seconds.ToString("00");
+
+            spriteBatch.Draw(m_apples, new Rectangle((int)(590 * m_scalingFactX), (int)(8 * m_scalingFactY + Gap), (int)(m_apples.Width * m_scalingFactX), (int)(m_apples.Height * m_scalingFactY)), Color.White);
+           
+            if (m_normalScore != null)
+            {
+                ScoreDraw(spriteBatch, m_normalScore, 705, 28);
+            }
+
+            if (m_bestScore != null)
+            {
+                ScoreDraw(spriteBatch, m_bestScore, 610, 28);
+            }
+
+            if (!m_timeExhaust)
+            {
+                spriteBatch.Draw(m_timerTextList[0], new Rectangle((int)(15 * m_scalingFactX), (int)(60 * m_scalingFactY + Gap), (int)(m_timerTextList[0].Width * m_scalingFactX), (int)(m_timerTextList[0].Height * m_scalingFactY)), Color.White);
+            }
+            else
+            {
+                m_frames++;
+
+                spriteBatch.Draw(m_timerTextList[m_randomFrame], new Rectangle((int)(15 * m_scalingFactX), (int)(60 * m_scalingFactY + Gap), (int)(m_timerTextList[0].Width * m_scalingFactX), (int)(m_timerTextList[0].Height * m_scalingFactY)), Color.White);
+
+                if (m_frames % 10 == 0)
+                {
+                    m_randomFrame++;
+                }
+                if (m_randomFrame > 1)
+                {
+                    m_randomFrame = 0;
+                }
+
+            }
+            spriteBatch.DrawString(m_font, timerSec, new Vector2(75 * m_scalingFactX, 78 * m_scalingFactY + Gap), Color.White);
+
+            if (m_timeRemaing < TimeSpan.Zero)
+            {
+                if (m_challengeTargets != (m_redAppCnt + m_greenAppCnt))
+                {
+                    m_fail = true;
+                    MediaPlayer.Stop();
+                }
+                m_timeRemaing = TimeSpan.Zero;
+                return;
+            }
+            else if (m_timeRemaing <= TimeSpan.FromSeconds(10))
+            {
+                if (!m_timeExhaust)
+                {
+                    m_timeExhaust = true;
+                }
+            }
+
+            if (m_challengeTargets == m_redAppCnt + m_greenAppCnt && !LevelSuccess)
+            {
+                LevelSuccess = true;
+            }
+        }
+        
+        public override void ArrowIncDecide()
+        {
+            if (m_numOfArrows < 5)
+            {
+                m_numOfArrows++;
+            }
+
+            if (ObjectName == "Green")
+            {
+                m_greenAppCnt++;
+            }
+            else
+            {
+                m_redAppCnt++;
+            }
+            m_scoreAftrHit = "+1";
+        }
+ 
+    }
+}
