@@ -6,7 +6,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -1122,6 +1121,7 @@ namespace BalloonAndApple
         private bool m_pauseButtonOn;
         protected int m_width, m_height, m_randomFrame, m_frames, m_hatFreezCnt;
         protected string m_levelIns, m_normalScore, m_bestScore, m_greenscore, m_redscore, m_string;
+        protected string af;
         protected Dictionary<char, Texture2D> m_scoreDict;
         protected int m_objectId;
         protected List<Texture2D> m_ballText1,

@@ -1,5 +1,3 @@
-using BalloonAndApple.Helpers;
-using BalloonAndApple.Types;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;

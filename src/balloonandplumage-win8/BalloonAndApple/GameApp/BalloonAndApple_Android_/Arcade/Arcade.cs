@@ -8,7 +8,6 @@ using System.IO.IsolatedStorage;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -54,7 +53,7 @@ namespace BalloonAndApple
             m_levelNumber = 33;
             m_scoreLevel = true;
 
-            ac = new Rectangle((int)(597.0f * m_scalingFactX), (int)((190.0f * m_scalingFactY) + Gap), (int)(ab.Width * m_scalingFactX), (int)(ab.Height * m_scalingFactY));
+            m_next = new Rectangle((int)(597.0f * m_scalingFactX), (int)((190.0f * m_scalingFactY) + Gap), (int)(m_next1.Width * m_scalingFactX), (int)(m_next1.Height * m_scalingFactY));
 
             Balloons.Add(new Balloon(new ObjectParams { PositionX = (int)(339.0f * m_scalingFactX), PositionY = (int)((571.0f * m_scalingFactY) + Gap), Images = m_ballArr1, IsObjectActive = true, ObjectId = 1, Speed = 3f, GameColor = new Color(232, 12, 72), IsHit = false }));
             Fruits.Add(new Fruit(new ObjectParams { PositionX = (int)(350.0f * m_scalingFactX), PositionY = (int)((635.0f * m_scalingFactY) + Gap), Image = new string[] { "Fruits/green" }, ObjectName = "Green", IsObjectActive = true, ObjectId = 1, Speed = 3f, ObjectFall = false, IsHit = false }));

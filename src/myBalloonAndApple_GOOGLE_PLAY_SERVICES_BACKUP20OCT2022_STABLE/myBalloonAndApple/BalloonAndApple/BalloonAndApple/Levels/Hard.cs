@@ -51,6 +51,8 @@ namespace BalloonAndApple
 		private Texture2D m_next2;
 
 		private Rectangle m_nextRect;
+
+		private Rectangle m_logo;
 		
 		private int m_backFrezCnt;
 

@@ -1,0 +1,10 @@
+namespace BalloonAndApple
+{
+    public enum Direction
+    {
+    }
+
+    public enum Balloncolor
+    {
+    }
+}
