@@ -133,7 +133,6 @@ namespace BalloonAndApple
             if (success && !m_completedLevels.Contains(m_levelNumber))
             {
                 m_completedLevels.Add(m_levelNumber);
-                m_completedLevels.Sort();
             }
             //Continue on a success screen: on to the next level.
             if (success && levelNumber == m_levelNumber)

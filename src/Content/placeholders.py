@@ -24,11 +24,12 @@ TEXTURES = {
     "instructions": (180, 50, HEADER), "mediumL": (200, 60, HEADER), "hardL": (200, 60, HEADER),
     "pause": (200, 60, HEADER), "succ": (200, 60, (40, 160, 40, 255)), "fail": (200, 60, (200, 40, 40, 255)),
     "retry": (200, 60, HEADER),
-    # Buttons: the level menus step 120 from (357,190), so menu buttons stay under 110 wide.
+    # Buttons: the level menus step 120 from (357,190), so menu buttons stay under 110 wide; Play stays
+    # above the about page's OK at (425,450), which the home page hears too.
     "ok": (160, 60, BUTTON), "ok1": (160, 60, PRESSED), "exit1": (80, 80, PRESSED), "exit2": (80, 80, BUTTON),
     "res1": (140, 80, BUTTON), "res2": (140, 80, PRESSED), "cont1": (140, 80, BUTTON), "cont2": (140, 80, PRESSED),
     "r1": (140, 80, BUTTON), "r2": (140, 80, PRESSED),
-    "Others/play": (220, 80, BUTTON), "Others/play1": (220, 80, PRESSED),
+    "Others/play": (200, 45, BUTTON), "Others/play1": (200, 45, PRESSED),
     "Others/easy1": (120, 80, BUTTON), "Others/easy2": (120, 80, PRESSED),
     "Others/med1": (120, 80, BUTTON), "Others/med2": (120, 80, PRESSED),
     "Others/hard1": (120, 80, BUTTON), "Others/hard2": (120, 80, PRESSED),

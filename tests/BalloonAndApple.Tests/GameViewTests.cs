@@ -10,8 +10,8 @@ using Xunit;
 namespace BalloonAndApple.Tests
 {
     /// <summary>
-    /// Plays a GameView as the activity creates it, a frame at a time, under Xvfb at the game's design size
-    /// (1024x552), so that a tap lands where the screens' code places their buttons.
+    /// Plays a GameView as the activity creates it, a frame at a time, under Xvfb. Taps are given in the
+    /// 1024x552 design space that the screens lay their buttons out in, and scaled to the screen.
     /// </summary>
     public class GameViewTests : IDisposable
     {
@@ -69,13 +69,15 @@ namespace BalloonAndApple.Tests
         //A tap, then the frames in which the screen shows the press and acts on its release.
         private void Tap(int x, int y)
         {
-            Screen.Update(new GestureSample(GestureType.Tap, TimeSpan.Zero, new Vector2(x, y), Vector2.Zero, Vector2.Zero, Vector2.Zero));
+            var viewport = m_game.GraphicsDevice.Viewport;
+            var position = new Vector2(x * viewport.Width / 1024f, y * viewport.Height / 552f);
+            Screen.Update(new GestureSample(GestureType.Tap, TimeSpan.Zero, position, Vector2.Zero, Vector2.Zero, Vector2.Zero));
             RunFrames(15);
         }
 
         private void ChooseMode(int modeX)
         {
-            Tap(500, 440);
+            Tap(500, 420);
             Tap(modeX, 290);
         }
 
