@@ -81,7 +81,7 @@ namespace BalloonAndApple
         }
         public HomePage(bool m_enableSounds, bool m_gameOver)
         {
-            this.m_enableSounds = m_enableSounds;
+            m_activateSoundOn = m_enableSounds;
             this.m_gameOver = m_gameOver;
         }
 
