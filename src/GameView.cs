@@ -82,17 +82,18 @@ namespace BalloonAndApple
         }
 
         //Off Android the mouse stands in for the touch screen, which MonoGame's desktop build does not read:
-        //a press and release is a Tap, a move while pressed a FreeDrag and the release after it a DragComplete.
+        //a press and release is a Tap, a move while pressed (seen at the latest on the release) a FreeDrag,
+        //and the release after it a DragComplete.
         private void ReadMouse()
         {
             var mouse = Mouse.GetState();
             var position = mouse.Position.ToVector2();
-            if (mouse.LeftButton == ButtonState.Pressed && m_lastMouse.LeftButton == ButtonState.Pressed && mouse.Position != m_lastMouse.Position)
+            if (m_lastMouse.LeftButton == ButtonState.Pressed && mouse.Position != m_lastMouse.Position)
             {
                 m_mouseDrag = true;
                 m_currentLevel.Update(new GestureSample(GestureType.FreeDrag, TimeSpan.Zero, position, Vector2.Zero, position - m_lastMouse.Position.ToVector2(), Vector2.Zero));
             }
-            else if (mouse.LeftButton == ButtonState.Released && m_lastMouse.LeftButton == ButtonState.Pressed)
+            if (mouse.LeftButton == ButtonState.Released && m_lastMouse.LeftButton == ButtonState.Pressed)
             {
                 m_currentLevel.Update(new GestureSample(m_mouseDrag ? GestureType.DragComplete : GestureType.Tap, TimeSpan.Zero, m_mouseDrag ? Vector2.Zero : position, Vector2.Zero, Vector2.Zero, Vector2.Zero));
                 m_mouseDrag = false;
