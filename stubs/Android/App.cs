@@ -1,6 +1,6 @@
 // Stand-in for Android.App, Android.Content and Android.OS: an activity and its lifecycle, which on a
 // device the Android system drives. Here the start program drives it through the Perform* calls, as
-// Android's own code calls performCreate, performStart, performStop and performDestroy.
+// Android's own code calls performCreate, performStop and performDestroy.
 using System;
 using Android.Views;
 
@@ -38,11 +38,6 @@ namespace Android.App
         public void PerformCreate(OS.Bundle savedInstanceState)
         {
             OnCreate(savedInstanceState);
-        }
-
-        public void PerformStart()
-        {
-            OnStart();
         }
 
         public void PerformStop()
