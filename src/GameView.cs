@@ -32,7 +32,7 @@ namespace BalloonAndApple
         private int m_bestScore;
         private readonly List<int> m_completedLevels = new List<int>();
         private MouseState m_lastMouse;
-        private bool m_mouseDrag;
+        private GestureType m_mouseDrag = GestureType.None;
 
         public GameView()
         {
@@ -77,26 +77,35 @@ namespace BalloonAndApple
             {
                 m_currentLevel.Update(TouchPanel.ReadGesture());
             }
-            ReadMouse();
+            ReadMouse(Mouse.GetState());
             base.Update(gameTime);
         }
 
         //Off Android the mouse stands in for the touch screen, which MonoGame's desktop build does not read:
-        //a press and release is a Tap, a move while pressed (seen at the latest on the release) a FreeDrag,
-        //and the release after it a DragComplete.
-        private void ReadMouse()
+        //a press and release is a Tap, a move while pressed (seen at the latest on the release) a drag, and
+        //the release after it a DragComplete. As on the touch panel, a drag's first move decides its kind:
+        //more vertical than horizontal is a VerticalDrag, else a FreeDrag.
+        internal void ReadMouse(MouseState mouse)
         {
-            var mouse = Mouse.GetState();
             var position = mouse.Position.ToVector2();
             if (m_lastMouse.LeftButton == ButtonState.Pressed && mouse.Position != m_lastMouse.Position)
             {
-                m_mouseDrag = true;
-                m_currentLevel.Update(new GestureSample(GestureType.FreeDrag, TimeSpan.Zero, position, Vector2.Zero, position - m_lastMouse.Position.ToVector2(), Vector2.Zero));
+                var delta = position - m_lastMouse.Position.ToVector2();
+                if (m_mouseDrag == GestureType.None)
+                {
+                    m_mouseDrag = Math.Abs(delta.Y) > Math.Abs(delta.X) ? GestureType.VerticalDrag : GestureType.FreeDrag;
+                }
+                if (m_mouseDrag == GestureType.VerticalDrag)
+                {
+                    delta.X = 0;
+                }
+                m_currentLevel.Update(new GestureSample(m_mouseDrag, TimeSpan.Zero, position, Vector2.Zero, delta, Vector2.Zero));
             }
             if (mouse.LeftButton == ButtonState.Released && m_lastMouse.LeftButton == ButtonState.Pressed)
             {
-                m_currentLevel.Update(new GestureSample(m_mouseDrag ? GestureType.DragComplete : GestureType.Tap, TimeSpan.Zero, m_mouseDrag ? Vector2.Zero : position, Vector2.Zero, Vector2.Zero, Vector2.Zero));
-                m_mouseDrag = false;
+                var drag = m_mouseDrag != GestureType.None;
+                m_currentLevel.Update(new GestureSample(drag ? GestureType.DragComplete : GestureType.Tap, TimeSpan.Zero, drag ? Vector2.Zero : position, Vector2.Zero, Vector2.Zero, Vector2.Zero));
+                m_mouseDrag = GestureType.None;
             }
             m_lastMouse = mouse;
         }
@@ -140,6 +149,7 @@ namespace BalloonAndApple
             {
                 levelNumber++;
             }
+            //Medium and Hard each open their next level from their own completed levels, in the order they were won.
             switch (levelNumber)
             {
                 case 0:
@@ -149,10 +159,10 @@ namespace BalloonAndApple
                     ShowLevel(new Arcade(), 33);
                     break;
                 case 44:
-                    ShowLevel(new Hard(m_completedLevels), 44);
+                    ShowLevel(new Hard(m_completedLevels.FindAll(level => level > 10)), 44);
                     break;
                 case 55:
-                    ShowLevel(new Medium(m_completedLevels), 55);
+                    ShowLevel(new Medium(m_completedLevels.FindAll(level => level <= 10)), 55);
                     break;
                 default:
                     ShowLevel(Levels[levelNumber - 1](), levelNumber);
@@ -163,6 +173,7 @@ namespace BalloonAndApple
         private void OnSoundOnOff(bool activateOn)
         {
             m_enableSounds = activateOn;
+            m_currentLevel.EnableSounds = activateOn;
         }
 
         private void KeepBestScore()

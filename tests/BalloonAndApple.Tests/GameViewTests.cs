@@ -2,6 +2,7 @@ using System;
 using System.IO.IsolatedStorage;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
@@ -55,7 +56,12 @@ namespace BalloonAndApple.Tests
 
         private ILevel Screen
         {
-            get { return (ILevel)typeof(GameView).GetField("m_currentLevel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_game); }
+            get { return Field<ILevel>(m_game, "m_currentLevel"); }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private void RunFrames(int count)
@@ -73,6 +79,21 @@ namespace BalloonAndApple.Tests
             var position = new Vector2(x * viewport.Width / 1024f, y * viewport.Height / 552f);
             Screen.Update(new GestureSample(GestureType.Tap, TimeSpan.Zero, position, Vector2.Zero, Vector2.Zero, Vector2.Zero));
             RunFrames(15);
+        }
+
+        //A drag with the mouse, read as the game reads it: pressed at the first point, moved through the
+        //others and released at the last, then the frames in which the screen acts on it.
+        private void Drag(params Point[] path)
+        {
+            var viewport = m_game.GraphicsDevice.Viewport;
+            for (var index = 0; index <= path.Length; index++)
+            {
+                var point = path[Math.Min(index, path.Length - 1)];
+                m_game.ReadMouse(new MouseState(point.X * viewport.Width / 1024, point.Y * viewport.Height / 552, 0,
+                    index < path.Length ? ButtonState.Pressed : ButtonState.Released,
+                    ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
+            }
+            RunFrames(5);
         }
 
         private void ChooseMode(int modeX)
@@ -115,17 +136,68 @@ namespace BalloonAndApple.Tests
             RunFrames(5);
         }
 
+        //On a mode's level choice: a locked level keeps it, an open one starts.
+        private void AssertStartsOnly(int open, int locked)
+        {
+            var mode = Screen;
+            TapLevel(locked);
+            Assert.Same(mode, Screen);
+            TapLevel(open);
+            Assert.Equal("Level" + open, Screen.GetType().Name);
+        }
+
         [Theory]
         [InlineData(Medium, 1, 3)]
         [InlineData(Hard, 11, 12)]
         public void ModeStartsItsOpenLevelAndNotALockedOne(int modeX, int open, int locked)
         {
             ChooseMode(modeX);
-            var mode = Screen;
-            TapLevel(locked);
-            Assert.Same(mode, Screen);
-            TapLevel(open);
-            Assert.Equal("Level" + open, Screen.GetType().Name);
+            AssertStartsOnly(open, locked);
+        }
+
+        [Fact]
+        public void LevelsWonInMixedOrderOpenTheNextLevelOfEachMode()
+        {
+            ChooseMode(Medium);
+            TapLevel(1);
+            WinLevel();
+            PauseMenu(640, 230);
+            //Next on Medium's level choice leads to Hard, and on Hard's back to Medium.
+            Tap(790, 370);
+            TapLevel(11);
+            WinLevel();
+            PauseMenu(640, 230);
+            AssertStartsOnly(12, 13);
+            PauseMenu(640, 230);
+            Tap(790, 370);
+            AssertStartsOnly(2, 3);
+        }
+
+        [Fact]
+        public void MissedShotsCostAnArrowEachUntilTheFailPanelWhoseRetryStartsAfresh()
+        {
+            ChooseMode(Medium);
+            TapLevel(1);
+            Tap(470, 450);
+            var level = (Level)Screen;
+            //The shots fly low into the grass, once the first two balloons have risen clear of them.
+            for (var frame = 0; frame < 600 && level.Balloons[1].GameParam.PositionY > 400 * m_game.GraphicsDevice.Viewport.Height / 552; frame++)
+            {
+                RunFrames(1);
+            }
+            for (var arrows = 4; arrows >= 0; arrows--)
+            {
+                //Pulled sideways high in the bow's area.
+                Drag(new Point(150, 355), new Point(100, 352));
+                RunFrames(15);
+                Assert.Equal(arrows, Field<int>(level, "m_numOfArrows"));
+            }
+            Assert.True(Field<bool>(level, "m_fail"));
+            //Retry on the fail panel.
+            Tap(420, 330);
+            Assert.IsType<Level1>(Screen);
+            Assert.NotSame(level, Screen);
+            Assert.Equal(5, Field<int>(Screen, "m_numOfArrows"));
         }
 
         [Fact]
@@ -185,18 +257,30 @@ namespace BalloonAndApple.Tests
         }
 
         [Fact]
-        public void SoundSettingReachesTheNextScreenAndTheNextRun()
+        public void SoundSettingReachesItsOwnPageTheNextScreenAndTheNextRun()
         {
             Assert.True(Screen.EnableSounds);
             //Settings, then the sound button once it has slid down.
             Tap(30, 30);
             RunFrames(30);
             Tap(35, 115);
+            Assert.False(Screen.EnableSounds);
             ChooseMode(Medium);
             Assert.False(Screen.EnableSounds);
 
             Restart();
             Assert.False(Screen.EnableSounds);
+        }
+
+        [Fact]
+        public void AboutTextScrollsUpOnADragDownAndBackOnADragUp()
+        {
+            Tap(975, 30);
+            var top = Field<Rectangle>(Screen, "m_abtTextRect").Y;
+            Drag(new Point(500, 200), new Point(500, 250), new Point(500, 300));
+            Assert.True(Field<Rectangle>(Screen, "m_abtTextRect").Y < top);
+            Drag(new Point(500, 300), new Point(500, 250), new Point(500, 200));
+            Assert.Equal(top, Field<Rectangle>(Screen, "m_abtTextRect").Y);
         }
     }
 }
