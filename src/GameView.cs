@@ -84,7 +84,7 @@ namespace BalloonAndApple
         //Off Android the mouse stands in for the touch screen, which MonoGame's desktop build does not read:
         //a press and release is a Tap, a move while pressed (seen at the latest on the release) a drag, and
         //the release after it a DragComplete. As on the touch panel, a drag's first move decides its kind:
-        //more vertical than horizontal is a VerticalDrag, else a FreeDrag.
+        //more than twice as vertical as horizontal is a VerticalDrag, else a FreeDrag.
         internal void ReadMouse(MouseState mouse)
         {
             var position = mouse.Position.ToVector2();
@@ -93,7 +93,7 @@ namespace BalloonAndApple
                 var delta = position - m_lastMouse.Position.ToVector2();
                 if (m_mouseDrag == GestureType.None)
                 {
-                    m_mouseDrag = Math.Abs(delta.Y) > Math.Abs(delta.X) ? GestureType.VerticalDrag : GestureType.FreeDrag;
+                    m_mouseDrag = Math.Abs(delta.Y) > 2 * Math.Abs(delta.X) ? GestureType.VerticalDrag : GestureType.FreeDrag;
                 }
                 if (m_mouseDrag == GestureType.VerticalDrag)
                 {
