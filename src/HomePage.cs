@@ -181,7 +181,7 @@ namespace BalloonAndApple
                 }
                 if (gesture.GestureType == GestureType.DragComplete)
                 {
-                    int offset = (int)(-m_initialY + m_dragY);
+                    int offset = m_backInstMoveStart ? (int)(-m_initialY + m_dragY) : 0;
                     if (offset > 0)
                     {
                         m_yDec = true;
@@ -308,12 +308,12 @@ namespace BalloonAndApple
             spriteBatch.Draw(m_cloud1, m_cloudRect1, Color.White);
             spriteBatch.Draw(m_bg2, new Rectangle(0, (int)(2 * m_scalingFactY) + Gap,
                 spriteBatch.GraphicsDevice.Viewport.Width, (int)(552 * m_scalingFactY)), Color.White);
-            m_cloudRect.X -= (int)(1 * m_scalingFactX);
+            m_cloudRect.X -= System.Math.Max(1, (int)(1 * m_scalingFactX));
             if (m_cloudRect.X + m_cloudRect.Width <= (-100 * m_scalingFactX))
             {
                 m_cloudRect.X = (int)(1080 * m_scalingFactX);
             }
-            m_cloudRect1.X -= (int)(1 * m_scalingFactX);
+            m_cloudRect1.X -= System.Math.Max(1, (int)(1 * m_scalingFactX));
             if (m_cloudRect1.X <= (-500 * m_scalingFactX))
             {
                 m_cloudRect1.X = (int)(1280 * m_scalingFactX);
@@ -371,6 +371,7 @@ namespace BalloonAndApple
                 }
                 else
                 {
+                    m_exitRect = Rectangle.Empty;
                     spriteBatch.Draw(m_playClick ? m_playText1 : m_playText, m_playRect, Color.White);
                 }
                 if (m_abtDraw)
@@ -523,6 +524,7 @@ namespace BalloonAndApple
                             m_playoptions = false;
                             m_gameOver = false;
                             m_touchFreezCnt = 0;
+                            m_rePlayTap = false;
                             break;
                         case "Help":
                             m_instrDraw = true;

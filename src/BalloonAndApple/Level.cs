@@ -166,7 +166,7 @@ namespace BalloonAndApple
             m_cloud = Content.Load<Texture2D>("cloud");
             m_cloud1 = Content.Load<Texture2D>("cloud1");
             m_cloudRect = new Rectangle((int)(1024 * m_scalingFactX), (int)(30 * m_scalingFactY) + Gap, (int)(m_cloud.Width * m_scalingFactX), (int)(m_cloud.Height * m_scalingFactY));
-            m_cloudRect1= new Rectangle((int)(1280 * m_scalingFactX), (int)(80 * m_scalingFactY) + Gap, (int)(m_cloud.Width * m_scalingFactX), (int)(m_cloud.Height * m_scalingFactY));
+            m_cloudRect1= new Rectangle((int)(1280 * m_scalingFactX), (int)(80 * m_scalingFactY) + Gap, (int)(m_cloud1.Width * m_scalingFactX), (int)(m_cloud1.Height * m_scalingFactY));
             m_fan = Content.Load<Texture2D>("fan");
             m_stand = Content.Load<Texture2D>("stand");
             m_base = Content.Load<Texture2D>("base");
@@ -422,12 +422,12 @@ namespace BalloonAndApple
             spriteBatch.Draw(m_cloud1, m_cloudRect1, Color.White);
             spriteBatch.Draw(m_bg2, new Rectangle(0, (int)(Gap+2*m_scalingFactY), spriteBatch.GraphicsDevice.Viewport.Width, (int)(552 * m_scalingFactY)), Color.White);
             spriteBatch.Draw(m_base, new Rectangle((int)(-100 * m_scalingFactX), (int)(500 * m_scalingFactY)+ Gap, (int)(m_base.Width* m_scalingFactX), (int)(m_base.Height* m_scalingFactY)), Color.White);
-            m_cloudRect.X -= (int)(1 *m_scalingFactX);
+            m_cloudRect.X -= Math.Max(1, (int)(1 *m_scalingFactX));
             if (m_cloudRect.X + m_cloudRect.Width <= -100 * m_scalingFactX)
             {
                 m_cloudRect.X = (int)(1080* m_scalingFactX);
             }
-            m_cloudRect1.X -= (int)(1 * m_scalingFactX);
+            m_cloudRect1.X -= Math.Max(1, (int)(1 * m_scalingFactX));
             if (m_cloudRect1.X <=-200 * m_scalingFactX)
             {
                 m_cloudRect1.X = (int)(1280 * m_scalingFactX);
@@ -719,15 +719,14 @@ namespace BalloonAndApple
                 {
                     if (m_numOfArrows < 5)
                     {
-                        m_numOfArrows += 2;
+                        m_numOfArrows = Math.Min(m_numOfArrows + 2, 5);
                     }
                     m_life.GameParam.IsObjectActive = false;
                     m_life.GameParam.IsHit = true;
                     m_lifeHit = true;
                     if (EnableSounds)
                     {
-                        SoundEffectInstance sound = m_lifeCollected.CreateInstance();
-                        sound.Play();
+                        m_lifeCollected.Play();
                     }
                     if (m_lives)
                     {
@@ -885,12 +884,12 @@ namespace BalloonAndApple
             //Logic to freez object for a f% seconds for arrow hit.
             if(m_fruitHit)
             {
-                m_freezeCnt++;
+                m_freezeCnt2++;
                 sprite.Draw(m_brokenApple, new Rectangle((int)m_fruitVect.X, (int)(m_fruitVect.Y) + Gap, (int)(m_brokenApple.Width / 5 * m_scalingFactX), (int)(m_brokenApple.Height / 5 * m_scalingFactY)), Color.White);
-                if (m_freezeCnt >= 30)
+                if (m_freezeCnt2 >= 30)
                 {
                     m_fruitHit = false;
-                    m_freezeCnt = 0;
+                    m_freezeCnt2 = 0;
                 }
             }
             if (m_balloonBreakHit)
@@ -1012,7 +1011,7 @@ namespace BalloonAndApple
         }
         void RepositionLife()
         {
-            int i = rand.Next(0, 4);
+            int i = rand.Next(0, m_livePosX.Length);
 			m_life.GameParam.PositionX = (int)(m_livePosX[i] * m_scalingFactX);
 
             m_balloon.GameParam.PositionX = (int)(m_life.GameParam.PositionX - (4* m_scalingFactX));
@@ -1163,7 +1162,7 @@ namespace BalloonAndApple
         protected int m_hatTrickCnt;
         private bool m_scoreShow;
         private string m_newFontsize;
-        private int m_freezeCnt3;
+        private int m_freezeCnt2, m_freezeCnt3;
         private bool m_balloonBreakHit;
         private Color m_color;
         private int i;

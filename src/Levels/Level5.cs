@@ -201,7 +201,7 @@ namespace BalloonAndApple
         public override void ArrowIncDecide()
         {
             m_scoreAftrHit = "";
-            if (m_numOfArrows <= 5)
+            if (m_numOfArrows < 5)
                 m_numOfArrows++;
         }
 

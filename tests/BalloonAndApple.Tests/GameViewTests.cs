@@ -136,6 +136,23 @@ namespace BalloonAndApple.Tests
             RunFrames(5);
         }
 
+        [Fact]
+        public void HomeFromTheModeChoiceLeavesNoExitBehindAndHomeFromAboutStillLetsPlayLeadOn()
+        {
+            var exited = false;
+            Screen.ExitEvent += () => exited = true;
+            //Play, Home on the mode choice, then a tap where its Exit stood.
+            Tap(500, 420);
+            Tap(790, 220);
+            Tap(790, 370);
+            Assert.False(exited);
+            //About, then Home on its page.
+            Tap(975, 30);
+            Tap(820, 220);
+            ChooseMode(Medium);
+            Assert.IsType<Medium>(Screen);
+        }
+
         //On a mode's level choice: a locked level keeps it, an open one starts.
         private void AssertStartsOnly(int open, int locked)
         {

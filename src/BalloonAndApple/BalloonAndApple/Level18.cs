@@ -209,7 +209,7 @@ namespace BalloonAndApple
 		}
 		public override void ArrowIncDecide()
 		{
-			if (m_numOfArrows <= 5)
+			if (m_numOfArrows < 5)
 			{
 				m_numOfArrows++;
 			}

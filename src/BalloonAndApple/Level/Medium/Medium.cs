@@ -147,12 +147,12 @@ namespace BalloonAndApple
             spriteBatch.Draw (m_cloud, m_cloudRect, Color.White);
             spriteBatch.Draw (m_cloud1, m_cloudRect1, Color.White);
             spriteBatch.Draw (m_bg2, new Rectangle(0,(int)(Gap+2*m_scalingFactY),spriteBatch.GraphicsDevice.Viewport.Width,(int)(552*m_scalingFactY)),Color.White);
-            m_cloudRect.X-=(int)(1*m_scalingFactX);
+            m_cloudRect.X-=System.Math.Max(1,(int)(1*m_scalingFactX));
             if (m_cloudRect.X + m_cloudRect.Width <= -100 * m_scalingFactX)
             {
                 m_cloudRect.X = (int)(1080 * m_scalingFactX);
             }
-            m_cloudRect1.X-=(int)(1*m_scalingFactX);
+            m_cloudRect1.X-=System.Math.Max(1,(int)(1*m_scalingFactX));
             if(m_cloudRect1.X<=-200*m_scalingFactX){
                 m_cloudRect1.X=(int)(1280*m_scalingFactX);
             }

@@ -197,12 +197,12 @@ namespace BalloonAndApple
 			spriteBatch.Draw(m_cloud, m_cloudRect, Color.White);
 			spriteBatch.Draw(m_cloud1, m_cloudRect1, Color.White);
 			spriteBatch.Draw(m_bg2, new Rectangle(0, (int)((float)Gap + (2f * m_scalingFactY)), spriteBatch.GraphicsDevice.Viewport.Width, (int)(552f * m_scalingFactY)), Color.White);
-			m_cloudRect.X -= (int)(1f * m_scalingFactX);
+			m_cloudRect.X -= Math.Max(1, (int)(1f * m_scalingFactX));
 			if ((float)(m_cloudRect.X + m_cloudRect.Width) <= -100f * m_scalingFactX)
 			{
 				m_cloudRect.X = (int)(1080f * m_scalingFactX);
 			}
-			m_cloudRect1.X -= (int)(1f * m_scalingFactX);
+			m_cloudRect1.X -= Math.Max(1, (int)(1f * m_scalingFactX));
 			if ((float)m_cloudRect1.X <= -200f * m_scalingFactX)
 			{
 				m_cloudRect1.X = (int)(1280f * m_scalingFactX);
