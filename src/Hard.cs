@@ -152,7 +152,7 @@ namespace BalloonAndApple
 						m_enterLevel = value;
 						if (m_levelNumberList.Contains(m_enterLevel) || m_enterLevel - m_highestLevel == 1)
 						{
-							m_string = "LevelsCompleted";
+							m_tappedButton = "LevelsCompleted";
 							m_levelClick = true;
 						}
 						else if (m_enterLevel == 11)
@@ -161,7 +161,7 @@ namespace BalloonAndApple
 						}
 						else
 						{
-							m_string = "LevelsNotCompleted";
+							m_tappedButton = "LevelsNotCompleted";
 							m_lockEnableFalse = true;
 						}
 						m_commonRect = key;
@@ -169,13 +169,13 @@ namespace BalloonAndApple
 				}
 				if (rectangle.Intersects(m_backButRect))
 				{
-					m_string = "Home";
+					m_tappedButton = "Home";
 					TapSound();
 					m_homeTap = true;
 				}
 				if (rectangle.Intersects(m_nextRect))
 				{
-					m_string = "Back";
+					m_tappedButton = "Back";
 					TapSound();
 					m_back = true;
 				}
@@ -294,7 +294,7 @@ namespace BalloonAndApple
 			if (m_touchFreezCnt > 5)
 			{
 				string @string;
-				switch (@string = m_string)
+				switch (@string = m_tappedButton)
 				{
 				case "Home":
 					RaiseEndLevelEvent(0, false);

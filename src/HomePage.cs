@@ -204,7 +204,7 @@ namespace BalloonAndApple
                     TapSound();
                     if (!m_enableOptions)
                     {
-                        m_string = "Settings";
+                        m_tappedButton = "Settings";
                         m_setting = true;
                     }
                     else
@@ -229,7 +229,7 @@ namespace BalloonAndApple
                     if ((touchLocation.Intersects(m_helpRect) && !m_abtDraw))
                     {
                         TapSound();
-                        m_string = "Help";
+                        m_tappedButton = "Help";
                         m_help = true;
                         m_playoptions = false;
                         m_rePlayTap = true;
@@ -238,26 +238,26 @@ namespace BalloonAndApple
                 if (touchLocation.Intersects(m_homeRect))
                 {
                     TapSound();
-                    m_string = "Home";
+                    m_tappedButton = "Home";
                     m_homeTap = true;
                 }
                 if (touchLocation.Intersects(m_exitRect))
                 {
                     TapSound();
                     m_exit = true;
-                    m_string = "Exit";
+                    m_tappedButton = "Exit";
                 }
                 if (touchLocation.Intersects(m_okRect))
                 {
                     TapSound();
                     m_okTap = true;
-                    m_string = "Ok";
+                    m_tappedButton = "Ok";
                 }
                 if ((touchLocation.Intersects(m_aboutRect) && !m_instrDraw))
                 {
                     TapSound();
                     m_abt = true;
-                    m_string = "About";
+                    m_tappedButton = "About";
                     m_playoptions = false;
                     m_rePlayTap = true;
                 }
@@ -266,7 +266,7 @@ namespace BalloonAndApple
                     if (touchLocation.Intersects(m_playRect) && !m_rePlayTap)
                     {
                         TapSound();
-                        m_string = "Play";
+                        m_tappedButton = "Play";
                         TapSound();
                         m_rePlayTap = false;
                         m_playClick = true;
@@ -278,19 +278,19 @@ namespace BalloonAndApple
                     {
                         if ((touchLocation.Intersects(m_easyRect)))
                         {
-                            m_string = "Easy";
+                            m_tappedButton = "Easy";
                             TapSound();
                             m_easy = true;
                         }
                         if (touchLocation.Intersects(m_mediumRect))
                         {
-                            m_string = "Medium";
+                            m_tappedButton = "Medium";
                             TapSound();
                             m_medium = true;
                         }
                         if (touchLocation.Intersects(m_hardRect))
                         {
-                            m_string = "Hard";
+                            m_tappedButton = "Hard";
                             TapSound();
                             m_hard = true;
                         }
@@ -516,7 +516,7 @@ namespace BalloonAndApple
                 m_touchFreezCnt++;
                 if (m_touchFreezCnt > 5)
                 {
-                    switch (m_string)
+                    switch (m_tappedButton)
                     {
                         case "Home":
                             m_abtDraw = false;

@@ -338,7 +338,7 @@ namespace BalloonAndApple
                     if(touchLocation.Intersects(m_instRect)){
                         m_pauseBgDraw = false;
                         TapSound();
-                        m_string = "Help";
+                        m_tappedButton = "Help";
                         m_help = true;
 
                     }
@@ -349,7 +349,7 @@ namespace BalloonAndApple
                 if (!m_modecomplete)
                 {
                     TapSound();
-                    m_string = "Ok";
+                    m_tappedButton = "Ok";
                     m_ok = true;
                 }
                 else
@@ -365,13 +365,13 @@ namespace BalloonAndApple
             }
 		   if (touchLocation.Intersects(m_homeRect))
             {
-				m_string = "Home";
+				m_tappedButton = "Home";
 				TapSound();
                 m_homeTap = true;
             }
             if (touchLocation.Intersects(m_retryRect))
             {
-				m_string = "Retry";
+				m_tappedButton = "Retry";
 				TapSound();
                 if (BestScore <= Score)
                 {
@@ -381,7 +381,7 @@ namespace BalloonAndApple
 			}
             if (touchLocation.Intersects(m_menuRect))
             {
-				m_string = "Menu";
+				m_tappedButton = "Menu";
 				TapSound();
                 m_menuTap = true;
             }
@@ -390,23 +390,23 @@ namespace BalloonAndApple
 				TapSound();
                 if (m_pauseBgDraw)
                 {
-                    m_string = "RePlay";
+                    m_tappedButton = "RePlay";
                     m_replayTap = true;
                 }
 				if (LevelSuccess)
                 {
-                    m_string = "Success";
+                    m_tappedButton = "Success";
                     m_nextTap = true;
                 }
                 if (m_fail)
                 {
-                    m_string = "Retry";
+                    m_tappedButton = "Retry";
                     m_retryTap = true;
                 }
             }
             if (touchLocation.Intersects(m_exitRect))
             {
-                m_string = "Exit";
+                m_tappedButton = "Exit";
                 TapSound();
                 m_exit = true;
             }
@@ -602,7 +602,7 @@ namespace BalloonAndApple
                 m_touchFreezCnt++;
                 if (m_touchFreezCnt > 5)
                 {
-                    switch (m_string)
+                    switch (m_tappedButton)
                     {
                         case "Home":
                             RaiseEndLevelEvent(0, false);
@@ -1119,7 +1119,7 @@ namespace BalloonAndApple
         protected bool m_retryTap, m_homeTap, m_nextTap, m_menuTap, m_replayTap, m_pauseBgDraw, m_timeExhaust, m_exit, m_blevelIns;
         private bool m_pauseButtonOn;
         protected int m_width, m_height, m_randomFrame, m_frames, m_hatFreezCnt;
-        protected string m_levelIns, m_normalScore, m_bestScore, m_greenscore, m_redscore, m_string;
+        protected string m_levelIns, m_normalScore, m_bestScore, m_greenscore, m_redscore, m_tappedButton;
         protected string af;
         protected Dictionary<char, Texture2D> m_scoreDict;
         protected int m_objectId;

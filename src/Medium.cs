@@ -104,7 +104,7 @@ namespace BalloonAndApple
                         var successValueGet = m_levelNumDict.TryGetValue(rectangle, out noOftimes);
                         m_enterLevel = noOftimes;
                         if (m_levelNumberList.Contains(m_enterLevel)  || m_enterLevel - m_highestLevel == 1) {
-                            m_string = "LevelsCompleted";
+                            m_tappedButton = "LevelsCompleted";
                             m_levelClick = true;
                             m_directClick = false;
                         } else {
@@ -112,7 +112,7 @@ namespace BalloonAndApple
                                 RaiseEndLevelEvent(1, false);
                             }
                             else {
-                                m_string = "LevelsNotCompleted";
+                                m_tappedButton = "LevelsNotCompleted";
                                 m_lockEnableFalse = true;
                             }
                         }
@@ -121,12 +121,12 @@ namespace BalloonAndApple
 
                 }
                 if (commonRect.Intersects(m_backButRect)) {
-                    m_string = "Home";
+                    m_tappedButton = "Home";
                     TapSound();
                     m_homeTap = true;
                 }
                 if (commonRect.Intersects(m_nextRect)) {
-                    m_string = "Next";
+                    m_tappedButton = "Next";
                     TapSound();
                    m_nextTap=true;
                 }
@@ -231,7 +231,7 @@ namespace BalloonAndApple
             if (m_touchFreezCnt > 0) {
                 m_touchFreezCnt++;
                 if (m_touchFreezCnt > 5) {
-                    switch (m_string) {
+                    switch (m_tappedButton) {
                     case "Home":
                         RaiseEndLevelEvent(0, false);
                         m_touchFreezCnt = 0;
