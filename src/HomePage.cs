@@ -63,8 +63,8 @@ namespace BalloonAndApple
         private Texture2D m_abtHeader;
         private float m_dragY = 170;
         private GestureSample m_gest;
-        private int m_cnt;
-        private int m_cnt1;
+        private int m_yDecCnt;
+        private int m_yIncCnt;
         private bool m_enableSounds;
         private bool m_gameOver;
         private Texture2D m_gameOverText;
@@ -79,16 +79,16 @@ namespace BalloonAndApple
         {
             m_activateSoundOn = soundStatus;
         }
-        public HomePage(bool m_enableSounds, bool m_gameOver)
+        public HomePage(bool enableSounds, bool gameOver)
         {
-            m_activateSoundOn = m_enableSounds;
-            this.m_gameOver = m_gameOver;
+            m_activateSoundOn = enableSounds;
+            m_gameOver = gameOver;
         }
 
-        public override void Initialize(ContentManager contnet,
+        public override void Initialize(ContentManager content,
             float scalingFactX, float scalingFactY, int levelNum)
         {
-            Content = contnet;
+            Content = content;
             m_width = (int)scalingFactX;
             m_height = (int)scalingFactY;
             m_scalingFactX = m_width / 1024f;
@@ -191,8 +191,8 @@ namespace BalloonAndApple
                         m_yInc = true;
                     }
                     m_backInstMoveStart = false;
-                    m_cnt1 = 0;
-                    m_cnt = 0;
+                    m_yIncCnt = 0;
+                    m_yDecCnt = 0;
                 }
             }
             if (gesture.GestureType == GestureType.Tap)
@@ -397,10 +397,10 @@ namespace BalloonAndApple
                     if (m_yDec)
                     {
                         if ((m_abtTextRect.Y + m_abtTextRect.Height >=
-                            (int)(550 * m_scalingFactY + Gap)) && m_cnt == 0)
+                            (int)(550 * m_scalingFactY + Gap)) && m_yDecCnt == 0)
                         {
                             m_abtTextRect.Y -= (int)(100 * m_scalingFactY);
-                            m_cnt++;
+                            m_yDecCnt++;
                         }
                         else
                         {
@@ -410,10 +410,10 @@ namespace BalloonAndApple
                     else if (m_yInc)
                     {
                         if ((m_abtTextRect.Y <= (int)(80 * m_scalingFactY + Gap)) &&
-                            m_cnt1 == 0)
+                            m_yIncCnt == 0)
                         {
                             m_abtTextRect.Y += (int)(100 * m_scalingFactY);
-                            m_cnt1++;
+                            m_yIncCnt++;
                         }
                         else
                         {

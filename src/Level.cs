@@ -805,32 +805,32 @@ namespace BalloonAndApple
         }
         void EvaluateChange()
         {
-            foreach (Balloon balloons in Balloons)
+            foreach (Balloon balloon in Balloons)
             {
-                foreach (Fruit fruits in Fruits)
+                foreach (Fruit fruit in Fruits)
                 {
-                    if (fruits.GameParam.IsHit)
+                    if (fruit.GameParam.IsHit)
                     {
                         m_freezeCnt++;
-                        if (fruits.GameParam.ObjectId == balloons.GameParam.ObjectId && (balloons.GameParam.PositionY <= -10 * m_scalingFactY + Gap || !balloons.GameParam.IsObjectActive))
+                        if (fruit.GameParam.ObjectId == balloon.GameParam.ObjectId && (balloon.GameParam.PositionY <= -10 * m_scalingFactY + Gap || !balloon.GameParam.IsObjectActive))
                         {
-                           RePositioning(fruits, balloons);
+                           RePositioning(fruit, balloon);
                         }
                     }
-                    else if (balloons.GameParam.IsHit)
+                    else if (balloon.GameParam.IsHit)
                     {
                         m_freezeCnt++;
-                        if (balloons.GameParam.ObjectId == fruits.GameParam.ObjectId && fruits.GameParam.PositionY >= (552 * m_scalingFactY) + Gap)
+                        if (balloon.GameParam.ObjectId == fruit.GameParam.ObjectId && fruit.GameParam.PositionY >= (552 * m_scalingFactY) + Gap)
                         {
-                            RePositioning(fruits, balloons);
+                            RePositioning(fruit, balloon);
                         }
                     }
-                    else if (balloons.GameParam.PositionY <= (-120 * m_scalingFactY) + Gap)
+                    else if (balloon.GameParam.PositionY <= (-120 * m_scalingFactY) + Gap)
                     {
                         m_freezeCnt++;
-                        if (balloons.GameParam.ObjectId == fruits.GameParam.ObjectId && balloons.GameParam.IsObjectActive && fruits.GameParam.IsObjectActive)
+                        if (balloon.GameParam.ObjectId == fruit.GameParam.ObjectId && balloon.GameParam.IsObjectActive && fruit.GameParam.IsObjectActive)
                         {
-                            RePositioning(fruits, balloons);
+                            RePositioning(fruit, balloon);
                         }
                     }
 
@@ -957,12 +957,12 @@ namespace BalloonAndApple
 
             f.GameParam.IsObjectActive = true;
             b.GameParam.IsObjectActive = true;
-            i++;
-			if (i > 8)
+            m_fruitPosIndex++;
+			if (m_fruitPosIndex > 8)
             {
-				i = 0;
+				m_fruitPosIndex = 0;
 			}
-			f.GameParam.PositionX = (int)(m_fruitPosX[i] * m_scalingFactX);
+			f.GameParam.PositionX = (int)(m_fruitPosX[m_fruitPosIndex] * m_scalingFactX);
             b.GameParam.PositionX = f.GameParam.PositionX - (int)(11 * m_scalingFactX);
             b.GameParam.PositionY = (int)(rand.Next(650, 900) * m_scalingFactY) + Gap;
             f.GameParam.PositionY = b.GameParam.PositionY + (int)(64 * m_scalingFactY);
@@ -1023,10 +1023,10 @@ namespace BalloonAndApple
             m_balloon.Move = false;
             m_lifeEnable = false;
         }
-        protected void RaiseEndLevelEvent(int life, bool fa)
+        protected void RaiseEndLevelEvent(int life, bool success)
         {
             if (EndLevelEvent != null)
-                EndLevelEvent(life,fa);
+                EndLevelEvent(life,success);
         }
         protected void RaiseNotifySoundOnOffEvent(bool activateOn)
         {
@@ -1120,7 +1120,7 @@ namespace BalloonAndApple
         private bool m_pauseButtonOn;
         protected int m_width, m_height, m_randomFrame, m_frames, m_hatFreezCnt;
         protected string m_levelIns, m_normalScore, m_bestScore, m_greenscore, m_redscore, m_tappedButton;
-        protected string af;
+        protected string m_scoreString;
         protected Dictionary<char, Texture2D> m_scoreDict;
         protected int m_objectId;
         protected List<Texture2D> m_ballText1,
@@ -1165,7 +1165,7 @@ namespace BalloonAndApple
         private int m_freezeCnt2, m_freezeCnt3;
         private bool m_balloonBreakHit;
         private Color m_color;
-        private int i;
+        private int m_fruitPosIndex;
         protected Balloon m_balloon;
         protected Fruit m_life;
         protected TimeSpan m_lifeGameTime;

@@ -136,15 +136,15 @@ namespace BalloonAndApple
                 ObjectFall = false,
                 IsHit = false
             }));
-            foreach (Fruit np in Fruits)
+            foreach (Fruit fruit in Fruits)
             {
-                np.Gap = Gap;
-                np.Initialize(Content, m_width, (float)m_height);
+                fruit.Gap = Gap;
+                fruit.Initialize(Content, m_width, m_height);
             }
-            foreach (Balloon np in Balloons)
+            foreach (Balloon balloon in Balloons)
             {
-                np.Gap = Gap;
-                np.Initialize(Content, m_width, (float)m_height);
+                balloon.Gap = Gap;
+                balloon.Initialize(Content, m_width, m_height);
             }
 
             m_challengeTargets = 5000;
@@ -182,10 +182,10 @@ namespace BalloonAndApple
                 ScoreDraw(spriteBatch, m_bestScore, 510, 28);
             }
 
-            af = Score.ToString();
-            if (af != null)
+            m_scoreString = Score.ToString();
+            if (m_scoreString != null)
             {
-                ScoreDraw(spriteBatch, af, 90, 74);
+                ScoreDraw(spriteBatch, m_scoreString, 90, 74);
             }
 
             if (Score >= m_challengeTargets && !LevelSuccess)

@@ -52,13 +52,13 @@ namespace BalloonAndApple
                 IsObjectActive = true,ObjectId = 5,Speed = 5,ObjectFall = false,IsHit = false
             }));
             
-            foreach (var s in Fruits) {
-                s.Gap = Gap;
-                s.Initialize(Content,m_width,m_height);
+            foreach (var fruit in Fruits) {
+                fruit.Gap = Gap;
+                fruit.Initialize(Content,m_width,m_height);
             }
-            foreach (var gameObjects in Balloons) {
-                gameObjects.Gap = Gap;
-                gameObjects.Initialize(Content,m_width,m_height);
+            foreach (var balloon in Balloons) {
+                balloon.Gap = Gap;
+                balloon.Initialize(Content,m_width,m_height);
             }
 
             m_challengeTargets = 5000;
@@ -90,9 +90,9 @@ namespace BalloonAndApple
             if (m_bestScore!=null) {
                 ScoreDraw (spriteBatch, m_bestScore, 526, 28);
             }
-            af = (Score).ToString ();
-            if (af!=null) {
-                ScoreDraw (spriteBatch, af, 90, 74);
+            m_scoreString = (Score).ToString ();
+            if (m_scoreString!=null) {
+                ScoreDraw (spriteBatch, m_scoreString, 90, 74);
             }
             if (Score >= m_challengeTargets && !LevelSuccess) {
                 LevelSuccess = true;
