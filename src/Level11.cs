@@ -152,10 +152,10 @@ namespace BalloonAndApple
                ));
 
 
-            foreach (Fruit st in Fruits)
+            foreach (Fruit fruit in Fruits)
             {
-                st.Gap = Gap;
-                st.Initialize(Content, m_width, m_height);
+                fruit.Gap = Gap;
+                fruit.Initialize(Content, m_width, m_height);
             }
 
             foreach (Balloon ball in Balloons)

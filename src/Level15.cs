@@ -139,15 +139,15 @@ namespace BalloonAndApple
                 ObjectFall = false,
                 IsHit = false
             }));
-            foreach (Fruit np in Fruits)
+            foreach (Fruit fruit in Fruits)
             {
-                np.Gap = Gap;
-                np.Initialize(Content, m_width, (float)m_height);
+                fruit.Gap = Gap;
+                fruit.Initialize(Content, m_width, m_height);
             }
-            foreach (Balloon np in Balloons)
+            foreach (Balloon balloon in Balloons)
             {
-                np.Gap = Gap;
-                np.Initialize(Content, m_width, (float)m_height);
+                balloon.Gap = Gap;
+                balloon.Initialize(Content, m_width, m_height);
             }
 
             m_challengeTargets = 50;

@@ -134,12 +134,12 @@ namespace BalloonAndApple
 			foreach (Fruit fruit in Fruits)
 			{
 				fruit.Gap = Gap;
-				fruit.Initialize(Content, (float)m_width, (float)m_height);
+				fruit.Initialize(Content, m_width, m_height);
 			}
 			foreach (Balloon balloon in Balloons)
 			{
 				balloon.Gap = Gap;
-				balloon.Initialize(Content, (float)m_width, (float)m_height);
+				balloon.Initialize(Content, m_width, m_height);
 			}
 			m_challengeTargets = 6;
 			m_challenges = Content.Load<Texture2D>("Challenges/l16");

@@ -134,12 +134,12 @@ namespace BalloonAndApple
 			foreach (Fruit fruit in Fruits)
 			{
 				fruit.Gap = Gap;
-				fruit.Initialize(Content, (float)m_width, (float)m_height);
+				fruit.Initialize(Content, m_width, m_height);
 			}
 			foreach (Balloon balloon in Balloons)
 			{
 				balloon.Gap = Gap;
-				balloon.Initialize(Content, (float)m_width, (float)m_height);
+				balloon.Initialize(Content, m_width, m_height);
 			}
 			m_challengeTargets = 10;
 			m_hat = Content.Load<Texture2D>("Buttons/rgHat");

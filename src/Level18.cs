@@ -137,12 +137,12 @@ namespace BalloonAndApple
 			foreach (Fruit fruit in Fruits)
 			{
 				fruit.Gap = Gap;
-				fruit.Initialize(Content, (float)m_width, (float)m_height);
+				fruit.Initialize(Content, m_width, m_height);
 			}
 			foreach (Balloon balloon in Balloons)
 			{
 				balloon.Gap = Gap;
-				balloon.Initialize(Content, (float)m_width, (float)m_height);
+				balloon.Initialize(Content, m_width, m_height);
 			}
 			m_challengeTargets = 10;
 			m_lifeTex = Content.Load<Texture2D>("Buttons/lives");
@@ -175,9 +175,9 @@ namespace BalloonAndApple
 			string timeString = m_timeRemaing.Minutes.ToString("00") + ":" + m_timeRemaing.Seconds.ToString("00");
 
 			spriteBatch.Draw(m_lifeTex, new Rectangle((int)(570f * m_scalingFactX), (int)((8f * m_scalingFactY) + Gap), (int)(m_lifeTex.Width * m_scalingFactX), (int)(m_lifeTex.Height * m_scalingFactY)), Color.White);
-			string _livesHit = m_livesCnt.ToString();
-			if (_livesHit != null)
-				ScoreDraw(spriteBatch, _livesHit, 635, 28);
+			string livesStr = m_livesCnt.ToString();
+			if (livesStr != null)
+				ScoreDraw(spriteBatch, livesStr, 635, 28);
 
 			if (!m_timeExhaust)
 			{

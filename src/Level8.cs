@@ -51,15 +51,15 @@ namespace BalloonAndApple
                 IsObjectActive = true,ObjectId = 5,Speed = 5,ObjectFall = false,IsHit = false
             }));
 
-            foreach (var s in Fruits)
+            foreach (var fruit in Fruits)
             {
-                s.Gap = Gap;
-                s.Initialize(Content,m_width,m_height);
+                fruit.Gap = Gap;
+                fruit.Initialize(Content,m_width,m_height);
             }
-            foreach (var gameObjects in Balloons)
+            foreach (var balloon in Balloons)
             {
-                gameObjects.Gap = Gap;
-                gameObjects.Initialize(Content,m_width,m_height);
+                balloon.Gap = Gap;
+                balloon.Initialize(Content,m_width,m_height);
             }
 
             m_challengeTargets = 3;
