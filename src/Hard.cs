@@ -38,7 +38,7 @@ namespace BalloonAndApple
 
 		private Dictionary<Rectangle, int> m_levelNumDict = new Dictionary<Rectangle, int>();
 
-		private Rectangle m_backButRect;
+		private Rectangle m_homeButRect;
 
 		private bool m_back;
 
@@ -46,42 +46,42 @@ namespace BalloonAndApple
 
 		private int m_homeFrezCnt;
 
-		private Texture2D m_next1;
+		private Texture2D m_back1;
 
-		private Texture2D m_next2;
+		private Texture2D m_back2;
 
-		private Rectangle m_nextRect;
+		private Rectangle m_backRect;
 
-		private Rectangle m_logo;
+		private Rectangle m_headerRect;
 		
 		private int m_backFrezCnt;
 
 		private SpriteBatch m_sprite;
 
-		private int[] m_intArrX;
+		private int[] m_levelPosX;
 
-		private int[] m_intArrY;
+		private int[] m_levelPosY;
 
-		public Hard(List<int> m_levelNumberList)
+		public Hard(List<int> levelNumberList)
 		{
-			this.m_levelNumberList = m_levelNumberList;
+			m_levelNumberList = levelNumberList;
 		}
 
 		public override void Initialize(ContentManager content, float scalingX, float scalingY, int levelNum)
 		{
-			base.Content = content;
+			Content = content;
 			m_width = (int)scalingX;
 			m_height = (int)scalingY;
-			m_scalingFactX = (float)m_width / 1024f;
-			m_scalingFactY = (float)m_height / 552f;
+			m_scalingFactX = m_width / 1024f;
+			m_scalingFactY = m_height / 552f;
 			m_levelNumber = levelNum;
 			m_tick = Content.Load<Song>("Sounds/tick");
 			m_lock1 = Content.Load<Texture2D>("Locks/lock");
 			m_lock2 = Content.Load<Texture2D>("Locks/lock1");
 			m_home = Content.Load<Texture2D>("Buttons/home");
 			m_home1 = Content.Load<Texture2D>("Buttons/home1");
-			m_next1 = Content.Load<Texture2D>("Buttons/ba1");
-			m_next2 = Content.Load<Texture2D>("Buttons/ba2");
+			m_back1 = Content.Load<Texture2D>("Buttons/ba1");
+			m_back2 = Content.Load<Texture2D>("Buttons/ba2");
 			m_font = Content.Load<SpriteFont>("Others/sfont");
 			m_hard = Content.Load<Texture2D>("hardL");
 			m_minBg = Content.Load<Texture2D>("frame");
@@ -94,12 +94,12 @@ namespace BalloonAndApple
 				string assetName = $"Level/l{i + 1}";
 				m_levelEnableList.Add(Content.Load<Texture2D>(assetName));
 			}
-			for (int j = 0; j < 10; j++)
+			for (int i = 0; i < 10; i++)
 			{
-				string assetName2 = $"Locks/l{j + 1}";
-				m_levelEnableListClone.Add(Content.Load<Texture2D>(assetName2));
+				string assetName = $"Locks/l{i + 1}";
+				m_levelEnableListClone.Add(Content.Load<Texture2D>(assetName));
 			}
-			m_intArrX = new int[10]
+			m_levelPosX = new int[10]
 			{
 				290,
 				414,
@@ -112,7 +112,7 @@ namespace BalloonAndApple
 				290,
 				414
 			};
-			m_intArrY = new int[10]
+			m_levelPosY = new int[10]
 			{
 				155,
 				155,
@@ -125,26 +125,26 @@ namespace BalloonAndApple
 				345,
 				345
 			};
-			for (int k = 0; k < 10; k++)
+			for (int i = 0; i < 10; i++)
 			{
-				m_levelNumDict.Add(new Rectangle((int)((float)m_intArrX[k] * m_scalingFactX), (int)((float)((float)m_intArrY[k] * m_scalingFactY) + Gap), (int)((float)m_lock1.Width * m_scalingFactX), (int)((float)m_lock1.Height * m_scalingFactY)), k + 1 + 10);
+				m_levelNumDict.Add(new Rectangle((int)(m_levelPosX[i] * m_scalingFactX), (int)((m_levelPosY[i] * m_scalingFactY) + Gap), (int)(m_lock1.Width * m_scalingFactX), (int)(m_lock1.Height * m_scalingFactY)), i + 1 + 10);
 			}
-			m_backButRect = new Rectangle((int)(750f * m_scalingFactX), (int)((180f * m_scalingFactY) + Gap), (int)((float)m_home.Width * m_scalingFactX), (int)((float)m_home.Height * m_scalingFactY));
-			m_minBgRect = new Rectangle((int)(200f * m_scalingFactX), (int)((15f * m_scalingFactY) + Gap), (int)((float)m_minBg.Width * m_scalingFactX), (int)((float)m_minBg.Height * m_scalingFactY));
-			m_logo = new Rectangle((int)(400f * m_scalingFactX), (int)((40f * m_scalingFactY) + Gap), (int)((float)m_hard.Width * m_scalingFactX), (int)((float)m_hard.Height * m_scalingFactY));
-			m_nextRect = new Rectangle((int)(750f * m_scalingFactX), (int)((330f * m_scalingFactY) + Gap), (int)((float)m_next1.Width * m_scalingFactX), (int)((float)m_next1.Height * m_scalingFactY));
-			m_cloudRect = new Rectangle((int)(1024f * m_scalingFactX), (int)((30f * m_scalingFactY) + Gap), (int)((float)m_cloud.Width * m_scalingFactX), (int)((float)m_cloud.Height * m_scalingFactY));
-			m_cloudRect1 = new Rectangle((int)(1280f * m_scalingFactX), (int)((80f * m_scalingFactY) + Gap), (int)((float)m_cloud1.Width * m_scalingFactX), (int)((float)m_cloud1.Height * m_scalingFactY));
+			m_homeButRect = new Rectangle((int)(750f * m_scalingFactX), (int)((180f * m_scalingFactY) + Gap), (int)(m_home.Width * m_scalingFactX), (int)(m_home.Height * m_scalingFactY));
+			m_minBgRect = new Rectangle((int)(200f * m_scalingFactX), (int)((15f * m_scalingFactY) + Gap), (int)(m_minBg.Width * m_scalingFactX), (int)(m_minBg.Height * m_scalingFactY));
+			m_headerRect = new Rectangle((int)(400f * m_scalingFactX), (int)((40f * m_scalingFactY) + Gap), (int)(m_hard.Width * m_scalingFactX), (int)(m_hard.Height * m_scalingFactY));
+			m_backRect = new Rectangle((int)(750f * m_scalingFactX), (int)((330f * m_scalingFactY) + Gap), (int)(m_back1.Width * m_scalingFactX), (int)(m_back1.Height * m_scalingFactY));
+			m_cloudRect = new Rectangle((int)(1024f * m_scalingFactX), (int)((30f * m_scalingFactY) + Gap), (int)(m_cloud.Width * m_scalingFactX), (int)(m_cloud.Height * m_scalingFactY));
+			m_cloudRect1 = new Rectangle((int)(1280f * m_scalingFactX), (int)((80f * m_scalingFactY) + Gap), (int)(m_cloud1.Width * m_scalingFactX), (int)(m_cloud1.Height * m_scalingFactY));
 		}
 
 		public override void Update(GestureSample gesture)
 		{
 			if (gesture.GestureType == GestureType.Tap)
 			{
-				Rectangle rectangle = new Rectangle((int)gesture.Position.X, (int)gesture.Position.Y, 0, 0);
+				Rectangle touchLocation = new Rectangle((int)gesture.Position.X, (int)gesture.Position.Y, 0, 0);
 				foreach (Rectangle key in m_levelNumDict.Keys)
 				{
-					if (rectangle.Intersects(key))
+					if (touchLocation.Intersects(key))
 					{
 						TapSound();
 						int value = 0;
@@ -167,13 +167,13 @@ namespace BalloonAndApple
 						m_commonRect = key;
 					}
 				}
-				if (rectangle.Intersects(m_backButRect))
+				if (touchLocation.Intersects(m_homeButRect))
 				{
 					m_tappedButton = "Home";
 					TapSound();
 					m_homeTap = true;
 				}
-				if (rectangle.Intersects(m_nextRect))
+				if (touchLocation.Intersects(m_backRect))
 				{
 					m_tappedButton = "Back";
 					TapSound();
@@ -193,24 +193,24 @@ namespace BalloonAndApple
 		public override void Draw(SpriteBatch spriteBatch)
 		{
 			m_sprite = spriteBatch;
-			spriteBatch.Draw(m_background, new Rectangle(0, (int)Gap, spriteBatch.GraphicsDevice.Viewport.Width, (int)(552f * m_scalingFactY)), Color.White);
+			spriteBatch.Draw(m_background, new Rectangle(0, Gap, spriteBatch.GraphicsDevice.Viewport.Width, (int)(552f * m_scalingFactY)), Color.White);
 			spriteBatch.Draw(m_cloud, m_cloudRect, Color.White);
 			spriteBatch.Draw(m_cloud1, m_cloudRect1, Color.White);
-			spriteBatch.Draw(m_bg2, new Rectangle(0, (int)((float)Gap + (2f * m_scalingFactY)), spriteBatch.GraphicsDevice.Viewport.Width, (int)(552f * m_scalingFactY)), Color.White);
+			spriteBatch.Draw(m_bg2, new Rectangle(0, (int)(Gap + (2f * m_scalingFactY)), spriteBatch.GraphicsDevice.Viewport.Width, (int)(552f * m_scalingFactY)), Color.White);
 			m_cloudRect.X -= Math.Max(1, (int)(1f * m_scalingFactX));
-			if ((float)(m_cloudRect.X + m_cloudRect.Width) <= -100f * m_scalingFactX)
+			if ((m_cloudRect.X + m_cloudRect.Width) <= -100f * m_scalingFactX)
 			{
 				m_cloudRect.X = (int)(1080f * m_scalingFactX);
 			}
 			m_cloudRect1.X -= Math.Max(1, (int)(1f * m_scalingFactX));
-			if ((float)m_cloudRect1.X <= -200f * m_scalingFactX)
+			if (m_cloudRect1.X <= -200f * m_scalingFactX)
 			{
 				m_cloudRect1.X = (int)(1280f * m_scalingFactX);
 			}
 			spriteBatch.Draw(m_minBg, m_minBgRect, Color.White);
-			spriteBatch.Draw(m_hard, m_logo, Color.White);
-			spriteBatch.Draw(m_homeTap ? m_home1 : m_home, m_backButRect, Color.White);
-			spriteBatch.Draw(m_back ? m_next2 : m_next1, m_nextRect, Color.White);
+			spriteBatch.Draw(m_hard, m_headerRect, Color.White);
+			spriteBatch.Draw(m_homeTap ? m_home1 : m_home, m_homeButRect, Color.White);
+			spriteBatch.Draw(m_back ? m_back2 : m_back1, m_backRect, Color.White);
 			if (m_levelNumberList.Count != 0)
 			{
 				foreach (int levelNumber in m_levelNumberList)
@@ -219,7 +219,7 @@ namespace BalloonAndApple
 				}
 			}
 			int value = 0;
-			int num = 0;
+			int count = 0;
 			foreach (Rectangle key in m_levelNumDict.Keys)
 			{
 				if (key.Intersects(m_commonRect))
@@ -228,14 +228,13 @@ namespace BalloonAndApple
 				}
 				else
 				{
-					spriteBatch.Draw(m_levelEnableList[num], key, Color.White);
+					spriteBatch.Draw(m_levelEnableList[count], key, Color.White);
 				}
-				num++;
+				count++;
 				m_levelNumDict.TryGetValue(key, out value);
 				if (value > 11 && !m_levelNumberList.Contains(value))
 				{
-					int num2 = value - m_highestLevel;
-					if (num2 != 1)
+					if (value - m_highestLevel != 1)
 					{
 						spriteBatch.Draw(m_lock1, key, Color.White);
 					}
@@ -293,8 +292,7 @@ namespace BalloonAndApple
 			m_touchFreezCnt++;
 			if (m_touchFreezCnt > 5)
 			{
-				string @string;
-				switch (@string = m_tappedButton)
+				switch (m_tappedButton)
 				{
 				case "Home":
 					RaiseEndLevelEvent(0, false);

@@ -31,7 +31,7 @@ namespace BalloonAndApple
         private Rectangle m_minBgRect;
         private int m_highestLevel;
         private bool m_directClick;
-        private Rectangle m_backButRect;
+        private Rectangle m_homeButRect;
         private Rectangle m_headerRect;
         private Rectangle m_nextRect;
         private int m_homeFrezCnt;
@@ -40,11 +40,11 @@ namespace BalloonAndApple
         private bool m_lockEnableFalse;
         private SpriteBatch m_sprite;
        
-        private int[] m_intArrX;
-        private int[] m_intArrY;
-        public Medium(List<int> m_levelNumberList)
+        private int[] m_levelPosX;
+        private int[] m_levelPosY;
+        public Medium(List<int> levelNumberList)
         {
-            this.m_levelNumberList = m_levelNumberList;
+            m_levelNumberList = levelNumberList;
         }
 
         public override void Initialize(ContentManager content, float scalingX,float scalingY,int levelNum)
@@ -78,14 +78,14 @@ namespace BalloonAndApple
                 var levels = string.Format("Locks/l{0}", i + 1);
                 m_levelEnableListClone.Add (Content.Load<Texture2D> (levels));
             }
-            m_intArrX = new []{290,414,538,662,290,414,538,662,290,414};
-            m_intArrY = new []{155,155,155,155,250,250,250,250,345,345};
-            for (var int1 = 0; int1 < 10; int1++)
+            m_levelPosX = new []{290,414,538,662,290,414,538,662,290,414};
+            m_levelPosY = new []{155,155,155,155,250,250,250,250,345,345};
+            for (var i = 0; i < 10; i++)
             {
-                m_levelNumDict.Add(new Rectangle((int)(m_intArrX[int1]*m_scalingFactX), (int)(m_intArrY[int1]*m_scalingFactY+Gap), (int)(m_lock1.Width*m_scalingFactX), (int)(m_lock1.Height*m_scalingFactY)), int1 + 1);
+                m_levelNumDict.Add(new Rectangle((int)(m_levelPosX[i]*m_scalingFactX), (int)(m_levelPosY[i]*m_scalingFactY+Gap), (int)(m_lock1.Width*m_scalingFactX), (int)(m_lock1.Height*m_scalingFactY)), i + 1);
             }
             
-            m_backButRect = new Rectangle((int)(750*m_scalingFactX),(int)(180*m_scalingFactY+Gap),(int)(m_home.Width*m_scalingFactX),(int)(m_home.Height*m_scalingFactY));
+            m_homeButRect = new Rectangle((int)(750*m_scalingFactX),(int)(180*m_scalingFactY+Gap),(int)(m_home.Width*m_scalingFactX),(int)(m_home.Height*m_scalingFactY));
             m_nextRect = new Rectangle((int)(750*m_scalingFactX),(int)(330*m_scalingFactY+Gap),(int)(m_next1.Width*m_scalingFactX),(int)(m_next1.Height*m_scalingFactY));
             m_minBgRect = new Rectangle((int)(200*m_scalingFactX), (int)(15*m_scalingFactY+Gap),(int)(m_minBg.Width* m_scalingFactX),(int)(m_minBg.Height* m_scalingFactY));
             m_headerRect = new Rectangle((int)(400*m_scalingFactX),(int)(37*m_scalingFactY+Gap),(int)(m_medium.Width*m_scalingFactX),(int)(m_medium.Height*m_scalingFactY));
@@ -96,13 +96,13 @@ namespace BalloonAndApple
         public override void Update(GestureSample gesture)
         {
             if (gesture.GestureType == GestureType.Tap) {
-                var commonRect = new Rectangle((int)gesture.Position.X, (int)gesture.Position.Y, 0, 0);
+                var touchLocation = new Rectangle((int)gesture.Position.X, (int)gesture.Position.Y, 0, 0);
                 foreach (var rectangle in m_levelNumDict.Keys) {
-                    if (commonRect.Intersects (rectangle)) {
+                    if (touchLocation.Intersects (rectangle)) {
                         TapSound();
-                        var noOftimes = 0;
-                        var successValueGet = m_levelNumDict.TryGetValue(rectangle, out noOftimes);
-                        m_enterLevel = noOftimes;
+                        var value = 0;
+                        m_levelNumDict.TryGetValue(rectangle, out value);
+                        m_enterLevel = value;
                         if (m_levelNumberList.Contains(m_enterLevel)  || m_enterLevel - m_highestLevel == 1) {
                             m_tappedButton = "LevelsCompleted";
                             m_levelClick = true;
@@ -120,12 +120,12 @@ namespace BalloonAndApple
                     }
 
                 }
-                if (commonRect.Intersects(m_backButRect)) {
+                if (touchLocation.Intersects(m_homeButRect)) {
                     m_tappedButton = "Home";
                     TapSound();
                     m_homeTap = true;
                 }
-                if (commonRect.Intersects(m_nextRect)) {
+                if (touchLocation.Intersects(m_nextRect)) {
                     m_tappedButton = "Next";
                     TapSound();
                    m_nextTap=true;
@@ -158,12 +158,12 @@ namespace BalloonAndApple
             }
             spriteBatch.Draw(m_minBg,m_minBgRect,Color.White);
             spriteBatch.Draw(m_medium,m_headerRect,Color.White);
-            spriteBatch.Draw(m_homeTap?m_home1:m_home,m_backButRect,Color.White);
+            spriteBatch.Draw(m_homeTap?m_home1:m_home,m_homeButRect,Color.White);
             spriteBatch.Draw (m_nextTap ? m_next2 : m_next1, m_nextRect, Color.White);
 
             if (m_levelNumberList.Count != 0) {
-                foreach (var int1 in m_levelNumberList) {
-                    m_highestLevel = int1;
+                foreach (var levelNumber in m_levelNumberList) {
+                    m_highestLevel = levelNumber;
                 }
             }
             else{
@@ -179,11 +179,11 @@ namespace BalloonAndApple
                         spriteBatch.Draw(m_levelEnableList[count],rectangle,Color.White);
                     }
                     count++;
-                    var noOfTimeGet = 0;
-                    m_levelNumDict.TryGetValue(rectangle, out noOfTimeGet);
+                    var value = 0;
+                    m_levelNumDict.TryGetValue(rectangle, out value);
 
-                    if (noOfTimeGet > 1) {
-                        if(!m_levelNumberList.Contains(noOfTimeGet) && noOfTimeGet-m_highestLevel!=1){
+                    if (value > 1) {
+                        if(!m_levelNumberList.Contains(value) && value-m_highestLevel!=1){
                             spriteBatch.Draw(m_lock1,rectangle,Color.White);
                         }
                     }
