@@ -61,7 +61,7 @@ namespace BalloonAndApple
                 
                  ArrowRect= new Rectangle((int)(GameParam.PositionX + x), (int)(GameParam.PositionY - y), (int)(TextureRight.Width * ScaleX), (int)(TextureRight.Height * ScaleY));
 
-                 float rotation = (float)((((90 - (angleInDegreesR)) * 0.0174533)));
+                 float rotation = (float)((90 - angleInDegreesR) * 0.0174533);
 
 
                 Vector2 vect = new Vector2((float)TextureRight.Width / 2, (float)TextureRight.Height / 2);

@@ -46,7 +46,7 @@ namespace BalloonAndApple
                 SetPosition();
 
                 m_frames++;
-                spriteBatch.Draw(GameParam.Images[m_selectedFrame], new Rectangle((int)GameParam.PositionX, (int)GameParam.PositionY, (int)(GameParam.Images[0].Width * ScaleX), (int)(GameParam.Images[0].Height * ScaleY)), Color.White);//draw the new image instead 
+                spriteBatch.Draw(GameParam.Images[m_selectedFrame], new Rectangle(GameParam.PositionX, GameParam.PositionY, (int)(GameParam.Images[0].Width * ScaleX), (int)(GameParam.Images[0].Height * ScaleY)), Color.White);//draw the new image instead 
 
                 if (m_frames % 8 == 0)//increment the second 8, it animates at 60 fps (see Game.TargetElapsedTime)
                 {

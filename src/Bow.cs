@@ -10,8 +10,8 @@ namespace BalloonAndApple
     class Bow : GameObject
     {
         #region Constructors
-        public Bow(ObjectParams m_ObjectParams)
-            : base(m_ObjectParams)
+        public Bow(ObjectParams objectparams)
+            : base(objectparams)
         {
         }
         #endregion

@@ -13,7 +13,7 @@ namespace BalloonAndApple
 
         public override void MoveObject (SpriteBatch spriteBatch)
         {
-            FruitRect = new Rectangle((int)GameParam.PositionX , (int)GameParam.PositionY , (int)(TextureRight.Width * ScaleX),(int)(TextureRight.Height*ScaleY));
+            FruitRect = new Rectangle(GameParam.PositionX , GameParam.PositionY , (int)(TextureRight.Width * ScaleX),(int)(TextureRight.Height*ScaleY));
             if (GameParam.IsObjectActive) {
                 spriteBatch.Draw (TextureRight, FruitRect, Color.White);
             }
