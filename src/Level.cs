@@ -761,7 +761,7 @@ namespace BalloonAndApple
                     }
                     m_objectId = item.GameParam.ObjectId;
                     m_ballHitAppleFall = true;
-                    m_dummy = true;
+                    m_balloonPopped = true;
                     item.GameParam.IsHit = true;
                     item.GameParam.IsObjectActive = false;
                     m_objId++;
@@ -1144,7 +1144,7 @@ namespace BalloonAndApple
         protected int[] m_fruitPosX, m_livePosX;
         protected int m_livesCnt;
         protected Random rand;
-        protected bool m_dummy;
+        protected bool m_balloonPopped;
         private bool m_againDrag;
         protected Texture2D[] m_ballArr1,
                                 m_ballArr2,
